@@ -44,6 +44,7 @@ namespace Proyeccion.Servicio
                 var ruta = ctx.Request.Url.AbsolutePath.Substring(raiz).Split('/');
                 var cuerpo = new StreamReader(ctx.Request.InputStream).ReadToEnd();
                 var id = ruta.Length > 1 ? int.Parse(ruta[1]) : 0;
+                var producto = JsonConvert.DeserializeObject<ProductoModel>(cuerpo);
                 object resultado = null;
                 switch (ctx.Request.HttpMethod + " " + ruta[0])
                 {
@@ -54,13 +55,11 @@ namespace Proyeccion.Servicio
                         resultado = ruta.Length > 1 ? (object)_productos.Find(p => p.IdProducto == id) : _productos;
                         break;
                     case "POST Producto":
-                        var nuevo = JsonConvert.DeserializeObject<ProductoModel>(cuerpo);
-                        nuevo.IdProducto = ++_ultimoId;
-                        _productos.Add(nuevo);
-                        resultado = nuevo;
+                        producto.IdProducto = ++_ultimoId;
+                        _productos.Add(producto);
+                        resultado = producto;
                         break;
                     case "PUT Producto":
-                        var producto = JsonConvert.DeserializeObject<ProductoModel>(cuerpo);
                         var indice = _productos.FindIndex(p => p.IdProducto == producto.IdProducto);
                         if (indice >= 0) resultado = _productos[indice] = producto;
                         break;

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Proyeccion.FrontEnd.MvcApplication" Language="C#" %>

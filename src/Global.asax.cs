@@ -1,0 +1,13 @@
+using System.Web.Mvc;
+using System.Web.Routing;
+
+namespace Proyeccion.FrontEnd
+{
+    public class MvcApplication : System.Web.HttpApplication
+    {
+        protected void Application_Start()
+        {
+            RouteTable.Routes.MapRoute("Default", "{controller}/{action}/{id}", new { controller = "Proyeccion", action = "Index", id = UrlParameter.Optional });
+        }
+    }
+}
