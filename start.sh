@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts the stand-in service, the web app under fastcgi-mono-server4, and nginx on 127.0.0.1:8080.
+# Starts the stand-in, the app under fastcgi-mono-server4 and nginx on 127.0.0.1:8080.
 set -e
 cd "$(dirname "$0")"
 dotnet build stubs/Servicio

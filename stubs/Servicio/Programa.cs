@@ -1,5 +1,4 @@
 // Stand-in for the back-end REST service that the helpers call, which cannot be had here.
-// Serves Cliente, Producto, Venta and Proyeccion with HttpListener, keeping its data in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -94,8 +93,10 @@ namespace Proyeccion.Servicio
             foreach (var producto in _productos)
                 for (var mes = 1; mes <= 12; mes++)
                 {
-                    var proyectados = Detalles(parametros.IdCliente, producto.IdProducto, parametros.Anio - 1, mes);
-                    var reales = Detalles(parametros.IdCliente, producto.IdProducto, parametros.Anio, mes);
+                    Func<int, List<VentaDetalleDTO>> detalles = anio => _ventas.Where(v => v.IdCliente == parametros.IdCliente).SelectMany(v => v.VentaDetalles)
+                        .Where(d => d.IdProducto == producto.IdProducto && d.FechaVenta.Year == anio && d.FechaVenta.Month == mes).ToList();
+                    var proyectados = detalles(parametros.Anio - 1);
+                    var reales = detalles(parametros.Anio);
                     var fila = new ProyeccionDTO
                     {
                         Producto = producto.Nombre,
@@ -112,12 +113,6 @@ namespace Proyeccion.Servicio
                         reporte.Add(fila);
                 }
             return reporte;
-        }
-
-        static List<VentaDetalleDTO> Detalles(int idCliente, int idProducto, int anio, int mes)
-        {
-            return _ventas.Where(v => v.IdCliente == idCliente).SelectMany(v => v.VentaDetalles)
-                .Where(d => d.IdProducto == idProducto && d.FechaVenta.Year == anio && d.FechaVenta.Month == mes).ToList();
         }
     }
 }
