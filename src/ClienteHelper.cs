@@ -16,7 +16,7 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
         {
             try
             {
-                var http = new HttpClient();
+                using var http = new HttpClient();
                 var response = http.GetStringAsync(_baseUrl).Result;
                 return _oJs.Deserialize<List<ClienteModel>>(response);
             }

@@ -21,7 +21,7 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
             try
             {
                 var url = _baseUrl;
-                var http = new HttpClient();
+                using var http = new HttpClient();
                 // GetStringAsync throws on a non-success status, which lands in the catch and
                 // yields an empty list, so a failed call looks the same as no products.
                 var response = http.GetStringAsync(url).Result;
@@ -40,8 +40,8 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
         {
             try
             {
-                HttpClient http = new HttpClient();
-                var postTask = http.PostAsJsonAsync(_baseUrl, producto).Result;
+                using HttpClient http = new HttpClient();
+                using var postTask = http.PostAsJsonAsync(_baseUrl, producto).Result;
                 // Creation counts as successful only when the service echoes back a product with a
                 // nonzero IdProducto; an empty or non-product body fails.
                 var result = postTask.Content.ReadAsAsync<ProductoModel>().Result;
@@ -57,7 +57,7 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
         {
             try
             {
-                HttpClient http = new HttpClient();
+                using HttpClient http = new HttpClient();
                 var response = http.GetStringAsync(_baseUrl + "/" + id).Result;
                 var oProducto = _oJs.Deserialize<ProductoModel>(response);
                 return oProducto;
@@ -75,8 +75,8 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
         {
             try
             {
-                HttpClient http = new HttpClient();
-                var response = http.DeleteAsync(_baseUrl + "/" + id).Result;
+                using HttpClient http = new HttpClient();
+                using var response = http.DeleteAsync(_baseUrl + "/" + id).Result;
                 var result = response.StatusCode;
                 // Only 200 counts as success; other 2xx codes such as 204 report false.
                 return (result == HttpStatusCode.OK);
@@ -91,8 +91,8 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
         {
             try
             {
-                HttpClient http = new HttpClient();
-                var putTask = http.PutAsJsonAsync(_baseUrl, producto).Result;
+                using HttpClient http = new HttpClient();
+                using var putTask = http.PutAsJsonAsync(_baseUrl, producto).Result;
                 var result = putTask.StatusCode;
                 // As with delete, only a 200 status is treated as a successful edit.
                 return (result == HttpStatusCode.OK);

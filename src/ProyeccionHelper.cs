@@ -31,10 +31,10 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
         {
             try
             {
-                HttpClient http = new HttpClient();
+                using HttpClient http = new HttpClient();
                 // Blocks on the async call with .Result; any transport failure surfaces wrapped in
                 // an AggregateException and is rethrown to the caller.
-                var postTask = http.PostAsJsonAsync(_baseUrl, parametros).Result;
+                using var postTask = http.PostAsJsonAsync(_baseUrl, parametros).Result;
                 var result = postTask.Content.ReadAsStringAsync().Result;
                 // Deserializing here makes a response that does not match the ProyeccionDTO list
                 // shape throw before any result is returned.

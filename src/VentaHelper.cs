@@ -28,8 +28,8 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
                     FechaVenta = DateTime.Parse(elemento.FechaVenta)
                 }).ToList();
                 oVenta.VentaDetalles = lstDetalle;
-                HttpClient http = new HttpClient();
-                var postTask = http.PostAsJsonAsync(_baseUrl, oVenta).Result;
+                using HttpClient http = new HttpClient();
+                using var postTask = http.PostAsJsonAsync(_baseUrl, oVenta).Result;
                 var result = postTask.StatusCode;
                 // Returns true only on a 200 status; any exception, including parse errors, yields
                 // false without detail.
