@@ -41,10 +41,10 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
             try
             {
                 using HttpClient http = new HttpClient();
-                using var postTask = http.PostAsJsonAsync(_baseUrl, producto).Result;
+                using var response = http.PostAsJsonAsync(_baseUrl, producto).Result;
                 // Creation counts as successful only when the service echoes back a product with a
                 // nonzero IdProducto; an empty or non-product body fails.
-                var result = postTask.Content.ReadAsAsync<ProductoModel>().Result;
+                var result = response.Content.ReadAsAsync<ProductoModel>().Result;
                 return result.IdProducto != 0;
             }
             catch (Exception ex)
@@ -92,8 +92,8 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
             try
             {
                 using HttpClient http = new HttpClient();
-                using var putTask = http.PutAsJsonAsync(_baseUrl, producto).Result;
-                var result = putTask.StatusCode;
+                using var response = http.PutAsJsonAsync(_baseUrl, producto).Result;
+                var result = response.StatusCode;
                 // As with delete, only a 200 status is treated as a successful edit.
                 return (result == HttpStatusCode.OK);
             }

@@ -34,8 +34,8 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
                 using HttpClient http = new HttpClient();
                 // Blocks on the async call with .Result; any transport failure surfaces wrapped in
                 // an AggregateException and is rethrown to the caller.
-                using var postTask = http.PostAsJsonAsync(_baseUrl, parametros).Result;
-                var result = postTask.Content.ReadAsStringAsync().Result;
+                using var response = http.PostAsJsonAsync(_baseUrl, parametros).Result;
+                var result = response.Content.ReadAsStringAsync().Result;
                 // Deserializing here makes a response that does not match the ProyeccionDTO list
                 // shape throw before any result is returned.
                 var oResponse = _oJs.Deserialize<List<ProyeccionDTO>>(result);
@@ -44,7 +44,7 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
                 // from the deserialized list.
                 ContentResult oResult = new ContentResult()
                 {
-                    Content = postTask.Content.ReadAsStringAsync().Result,
+                    Content = response.Content.ReadAsStringAsync().Result,
                     ContentType = "application/json"
                 };
 

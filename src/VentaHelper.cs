@@ -29,8 +29,8 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
                 }).ToList();
                 oVenta.VentaDetalles = lstDetalle;
                 using HttpClient http = new HttpClient();
-                using var postTask = http.PostAsJsonAsync(_baseUrl, oVenta).Result;
-                var result = postTask.StatusCode;
+                using var response = http.PostAsJsonAsync(_baseUrl, oVenta).Result;
+                var result = response.StatusCode;
                 // Returns true only on a 200 status; any exception, including parse errors, yields
                 // false without detail.
                 return (result == HttpStatusCode.OK);
