@@ -20,11 +20,10 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
         {
             try
             {
-                var url = _baseUrl;
                 using var http = new HttpClient();
                 // GetStringAsync throws on a non-success status, which lands in the catch and
                 // yields an empty list, so a failed call looks the same as no products.
-                var response = http.GetStringAsync(url).Result;
+                var response = http.GetStringAsync(_baseUrl).Result;
                 var oResponse = _oJs.Deserialize<List<ProductoModel>>(response);
                 return oResponse;
             }

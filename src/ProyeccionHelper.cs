@@ -44,7 +44,7 @@ namespace Proyeccion.FrontEnd.Clases.Helpers
                 // from the deserialized list.
                 ContentResult oResult = new ContentResult()
                 {
-                    Content = response.Content.ReadAsStringAsync().Result,
+                    Content = result,
                     ContentType = "application/json"
                 };
 
